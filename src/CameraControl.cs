@@ -14,8 +14,9 @@ public class CameraControl : MonoBehaviour{
         StartCoroutine(inicio());
     }
     void LateUpdate(){
-        // At y 70 or above the camera stops following and stays where it is.
-        if(transform.position.y<70f){//si esta en la isla, la cámara sigue a la persona
+        // The camera follows the player while the player is on the island, below y 70; while the help
+        // parks the player above it, the camera stays where it is.
+        if(player.transform.position.y<70f){//si esta en la isla, la cámara sigue a la persona
             transform.position=player.transform.position+offset;
         }
  
