@@ -70,8 +70,8 @@ public class Player : MonoBehaviour{
         transform.Rotate(new Vector3(180f, 0f, 0f));
     }
     /// <summary>
-    /// The speed clamp runs after Update has added its forces; each clamp also sets the other
-    /// horizontal component to zero.
+    /// The speed clamp runs after Update has added its forces; each z clamp also sets x to zero,
+    /// and the jump clamp keeps the z speed.
     /// </summary>
     void LateUpdate(){
         //Controla la velocidad del personaje
@@ -88,7 +88,7 @@ public class Player : MonoBehaviour{
             // Only upward speed is capped; falling speed is left as it is.
             if (rb.velocity.y > maxJump){
                 newMaxJump = maxJump;
-                rb.velocity = new Vector3(rb.velocity.x, newMaxJump, 0);
+                rb.velocity = new Vector3(rb.velocity.x, newMaxJump, rb.velocity.z);
             }
     }
     void OnTriggerEnter(Collider other){//Sireve para averiguar cuando el personaje roza un objeto con la iqueta pickup
