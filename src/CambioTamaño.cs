@@ -9,7 +9,7 @@ public class CambioTamaño : MonoBehaviour{
     void Update(){
         if(Aumento==true){
             Contador = Contador + 1;
-            // With Incremento 0.01 the scale grows by 0.01 on every fourth frame, so 9 steps on
+            // With Incremento 0.01 the scale grows by 0.01 on every fourth frame, so 10 steps on
             // the way up, from Contador 1 to 40.
             if(Contador%4==0){//Si el cotador es múltiplo de 4 aumenta el tamaño a velocidad x
                 gameObject.transform.localScale = gameObject.transform.localScale + new Vector3(Incremento,Incremento,Incremento);
@@ -27,8 +27,8 @@ public class CambioTamaño : MonoBehaviour{
             if(Contador%4==0){//Si el cotador es múltiplo de 4 disminuye el tamaño a velocidad x
                 gameObject.transform.localScale = gameObject.transform.localScale - new Vector3(Incremento,Incremento,Incremento);
             }
-            // The counter falls to 0, so on the way down it shrinks 10 times against 9 on the way
-            // up, and the size drifts down each cycle.
+            // The counter falls to 0, so on the way down it also shrinks 10 times, and the size
+            // comes back to where it began each cycle.
             if(Contador==0){//Cuando llega a un límite cambio su sentido
                 Aumento=true;
             }

@@ -171,7 +171,8 @@ public class Player : MonoBehaviour{
     }
     void SetCountText(){//Pone el número de puntuación en el panel
         countText.text = "LETRAS: " + A + " "+ E + " "+ I + " "+ O + " "+ U;
-        // The ending starts only on the exact value 5, so it cannot start twice.
+        // The ending starts whenever count is 5, so a second U trigger after the last letter
+        // starts it again.
         if(count==5){//Comienza el final únicamente si count es 5
             StartCoroutine(final());
         }
