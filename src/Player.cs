@@ -75,20 +75,15 @@ public class Player : MonoBehaviour{
     /// </summary>
     void LateUpdate(){
         //Controla la velocidad del personaje
-            float newMaxSpeed = rb.velocity.z;
             if (rb.velocity.z > maxSpeed){
-                newMaxSpeed = maxSpeed;
-                rb.velocity = new Vector3(0, rb.velocity.y, newMaxSpeed);
+                rb.velocity = new Vector3(0, rb.velocity.y, maxSpeed);
             }else if(rb.velocity.z < -maxSpeed){
-                newMaxSpeed = -maxSpeed;
-                rb.velocity = new Vector3(0, rb.velocity.y, newMaxSpeed);
+                rb.velocity = new Vector3(0, rb.velocity.y, -maxSpeed);
             }
         //Controla la velocidad de salto del personaje
-            float newMaxJump = rb.velocity.y;
             // Only upward speed is capped; falling speed is left as it is.
             if (rb.velocity.y > maxJump){
-                newMaxJump = maxJump;
-                rb.velocity = new Vector3(rb.velocity.x, newMaxJump, rb.velocity.z);
+                rb.velocity = new Vector3(rb.velocity.x, maxJump, rb.velocity.z);
             }
     }
     void OnTriggerEnter(Collider other){//Sireve para averiguar cuando el personaje roza un objeto con la iqueta pickup
